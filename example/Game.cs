@@ -80,11 +80,13 @@ public class Game
     {
         Input.keysDown.Clear();
         Input.axes.Clear();
-        TMP_InputField codeInputField = menu.GetComponent<TMP_InputField>();
         if (line == "host")
             menu.GetComponent<Button>().onClick.Invoke();
         else if (line.StartsWith("join"))
+        {
+            TMP_InputField codeInputField = menu.GetComponent<TMP_InputField>();
             codeInputField.onSubmit.Invoke(codeInputField.text = line[4..].Trim());
+        }
         else
             foreach (string[] input in line.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).Select(s => s.Split('=')))
             {

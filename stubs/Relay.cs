@@ -32,9 +32,10 @@ namespace Unity.Services.Relay
 
         public Task<JoinAllocation> JoinAllocationAsync(string joinCode)
         {
-            if (!File.Exists(CodeFile(joinCode)))
+            string codeFile = CodeFile(joinCode);
+            if (!File.Exists(codeFile))
                 throw new RelayServiceException("Join code not found: " + joinCode);
-            return Task.FromResult(new JoinAllocation { AllocationId = Guid.Parse(File.ReadAllText(CodeFile(joinCode))) });
+            return Task.FromResult(new JoinAllocation { AllocationId = Guid.Parse(File.ReadAllText(codeFile)) });
         }
     }
 }
