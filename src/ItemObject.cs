@@ -29,6 +29,9 @@ public class ItemObject : NetworkBehaviour
     [ServerRpc(RequireOwnership = false)]
     public void PickupServerRpc(NetworkObjectReference playerNetworkObjectReference)
     {
+        if (itemObjectState == ItemObjectState.InHand)
+            return;
+
         PickupClientRpc(playerNetworkObjectReference);
     }
 

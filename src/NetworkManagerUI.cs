@@ -26,6 +26,11 @@ public class NetworkManagerUI : NetworkBehaviour
         NetworkManager.OnClientStarted += DisableUI;
     }
 
+    private void OnDisable()
+    {
+        NetworkManager.OnClientStarted -= DisableUI;
+    }
+
     private void OnHostButtonClick()
     {
         RelayManager.CreateRelay();
