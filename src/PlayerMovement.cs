@@ -40,9 +40,7 @@ public class PlayerMovement : NetworkBehaviour
         float xAxis = Input.GetAxis("Horizontal");
         float zAxis = Input.GetAxis("Vertical");
 
-        Vector3 _move = new Vector3(xAxis, 0f, zAxis);
-
-        Vector3 moveDirection = transform.right * _move.x + transform.forward * _move.z;
+        Vector3 moveDirection = transform.right * xAxis + transform.forward * zAxis;
         moveDirection = Vector3.ClampMagnitude(moveDirection, 1f);
 
         cc.Move(movementSpeed * Time.deltaTime * moveDirection);
