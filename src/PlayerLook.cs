@@ -20,7 +20,7 @@ public class PlayerLook : NetworkBehaviour
     {
         Transform cameraTransform = Camera.main.transform;
         cameraTransform.localPosition = Vector3.zero;
-        cameraTransform.localRotation = Quaternion.Euler(0, 0, 0);
+        cameraTransform.localRotation = Quaternion.identity;
         cameraTransform.SetParent(cameraParent, false);
 
         playerThirdPersonModel.localPosition = new Vector3(0, -100, 0);

@@ -54,7 +54,7 @@ public class Transform : Component
 {
     public Transform parent;
     public Vector3 localPosition;
-    public Quaternion localRotation = Quaternion.Euler(0, 0, 0);
+    public Quaternion localRotation = Quaternion.identity;
 
     public Vector3 position
     {
@@ -99,6 +99,7 @@ public record struct Vector3(float x, float y, float z)
 public struct Quaternion(N.Quaternion q)
 {
     private N.Quaternion q = q;
+    public static Quaternion identity => new(N.Quaternion.Identity);
     public static Quaternion Euler(float x, float y, float z) => new(N.Quaternion.CreateFromYawPitchRoll(y * MathF.PI / 180, x * MathF.PI / 180, z * MathF.PI / 180));
     public static Quaternion Inverse(Quaternion rotation) => new(N.Quaternion.Inverse(rotation.q));
     public static Quaternion operator *(Quaternion a, Quaternion b) => new(a.q * b.q);
